@@ -16,6 +16,7 @@ namespace WELRIVAN.Forms
         private Color mSegmentColor;
         private Pen myPenGreen;
         private int[] dataHighLightSource;
+        private bool isPainting;
 
         public int[] HighLightData
         {
@@ -47,6 +48,9 @@ namespace WELRIVAN.Forms
         /// </summary>
         protected override void OnPaint(PaintEventArgs e)
         {
+            // Where Refresh paints at once and calls OnPaint again (Mono), that call returns here.
+            if (isPainting) return;
+            isPainting = true;
             SetStyle(ControlStyles.UserPaint, false);
             Refresh();
             try
@@ -101,6 +105,7 @@ namespace WELRIVAN.Forms
             }
             catch { }
             SetStyle(ControlStyles.UserPaint, true);
+            isPainting = false;
         }
     }
 }
