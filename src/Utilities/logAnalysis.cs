@@ -879,8 +879,10 @@ namespace WELRIVAN.Utilities
                         // passing at the last such line is not stored.
                         if (1 == summary[i])
                         {
+                            // A block starts at its first passing line.
+                            if (!matchcdcwr)
+                                difBoundIdx[diffBoundCnt] = dataArray[CUE_WRCDC, i];
                             matchcdcwr = true;
-                            difBoundIdx[diffBoundCnt] = dataArray[CUE_WRCDC, i];
                         }
                         else if (matchcdcwr)
                         {
@@ -1509,8 +1511,9 @@ namespace WELRIVAN.Utilities
                     {
                         if (1 == summary[i])
                         {
+                            if (!matchcdcwr)
+                                wrBlockSt[wrBlockCnt] = dataArray[CUE_WRCDC, i];
                             matchcdcwr = true;
-                            wrBlockSt[wrBlockCnt] = dataArray[CUE_WRCDC, i];
                         }//当matchcdcwr为true说明读到了一个至少有一个pass的block的状态
                         else if (matchcdcwr)
                         {
