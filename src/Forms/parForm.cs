@@ -138,8 +138,8 @@ namespace WELRIVAN.Forms
                             WELRIVAN.Utilities.log.debug("Invalid input for \"" + testPars.ElementAt(i + 1)["name"] + "\"");
                             parentForm.popErrors("Error", "Invalid input for \"" + testPars.ElementAt(i + 1)["name"] + "\"");
                             // Only the first failing field is reported; the fields after it are
-                            // not checked.
-                            break;
+                            // not checked, and nothing is passed on.
+                            return;
                         }
                         // A value passes only if value/step prints with no '.', so 1.5 with step
                         // 0.5 gives "3" and passes, while 1.2 gives "2.4" and is rejected.
@@ -148,7 +148,7 @@ namespace WELRIVAN.Forms
                         {
                             WELRIVAN.Utilities.log.debug("Invalid input for \"" + testPars.ElementAt(i + 1)["name"] + "\"");
                             parentForm.popErrors("Error", "Invalid input for \"" + testPars.ElementAt(i + 1)["name"] + "\"");
-                            break;
+                            return;
                         }
                         validParNames[i] = testPars.ElementAt(i + 1)["name"];
                         validParValues[i] = temp;
@@ -159,9 +159,9 @@ namespace WELRIVAN.Forms
                         // null.
                         WELRIVAN.Utilities.log.error(ex.Message);
                     }
-                    parentForm.updateLabelPars(validParNames, validParValues);
-                    setResult = true;
                 }
+                parentForm.updateLabelPars(validParNames, validParValues);
+                setResult = true;
             }
         }
 
