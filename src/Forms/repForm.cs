@@ -103,10 +103,10 @@ namespace WELRIVAN.Forms
             {
                 for (int i = 0; i < PrescanRDRes.Count; i++)
                 {
-                    // Entry i of PrescanRDRes belongs to rout value routMin + i, one entry per
-                    // unit of rout rather than per routStep. If no entry matches rdROUT,
-                    // HighLightData keeps whatever range it held before.
-                    if (rdROUT == routMin + i)
+                    // Entry i of PrescanRDRes belongs to rout value routMin + i * routStep, one
+                    // entry per routStep. If no entry matches rdROUT, HighLightData keeps
+                    // whatever range it held before.
+                    if (rdROUT == routMin + i * routStep)
                     {
                         int[] range = PrescanRDRes[i];
                         trackBar_rdcdc_cdc.HighLightData = range;
@@ -118,7 +118,7 @@ namespace WELRIVAN.Forms
             {
                 for (int i = 0; i < PrescanWRRes.Count; i++)
                 {
-                    if (wrROUT == routMin + i)
+                    if (wrROUT == routMin + i * routStep)
                     {
                         int[] range = PrescanWRRes[i];
                         trackBar_wrcdc_cdc.HighLightData = range;
