@@ -5,7 +5,6 @@
  * (stubs/board.py) running in the working directory: each one makes its port COMn and a file
  * COMn.device holding the device name it gives itself.
  */
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 
