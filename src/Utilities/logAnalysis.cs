@@ -650,11 +650,12 @@ namespace WELRIVAN.Utilities
                             scanFirstIdx = i;   // 新一轮sample的开始
                             diffBound = false; // 新一轮sample的标志字
                         }
-                        else if (!diffBound)
-                        {//RDcdc没有改变时
-                            // Inside a block, the first line whose wrcdc equals cdc is taken.
-                            // Failing that, the line just before wrcdc first steps over cdc is
-                            // taken. diffBound then stops further picks from this block.
+                        if (!diffBound)
+                        {
+                            // In a block, its first line included, the first line whose wrcdc
+                            // equals cdc is taken. Failing that, the line just before wrcdc first
+                            // steps over cdc inside the block is taken. diffBound then stops
+                            // further picks from this block.
                             if (cdc == dataArray[CUE_WRCDC, i])
                             {//如果这次sample的写cdc值是要找的cdc,记录当前写cdc的rsummary数据并记录当前sample到boundary
                                 difBoundIdx[diffBoundCnt] = dataArray[CUE_RDCDC, i];
@@ -662,7 +663,7 @@ namespace WELRIVAN.Utilities
                                 diffBoundCnt++;
                                 diffBound = true;
                             }
-                            else if (dataArray[CUE_WRCDC, i] > cdc && dataArray[CUE_WRCDC, i - 1] < cdc)
+                            else if (i != scanFirstIdx && dataArray[CUE_WRCDC, i] > cdc && dataArray[CUE_WRCDC, i - 1] < cdc)
                             {//如果这次sample的写cdc值要找的cdc要大
                                 difBoundIdx[diffBoundCnt] = dataArray[CUE_RDCDC, i - 1];
                                 difBoundRes[diffBoundCnt] = summary[i - 1];
@@ -874,14 +875,14 @@ namespace WELRIVAN.Utilities
                     }
                     if (cdc == dataArray[CUE_RDCDC, i])
                     {
-                        // A pass block is stored only when a failing line follows it at this
-                        // rdcdc, and its end is one step below that failing wrcdc. A block still
-                        // passing at the last such line is not stored.
+                        // A pass block ends one step below the failing wrcdc that follows it at
+                        // this rdcdc. A block still passing at the last such line ends there.
                         if (1 == summary[i])
                         {
                             // A block starts at its first passing line.
                             if (!matchcdcwr)
                                 difBoundIdx[diffBoundCnt] = dataArray[CUE_WRCDC, i];
+                            difBoundEd[diffBoundCnt] = dataArray[CUE_WRCDC, i];
                             matchcdcwr = true;
                         }
                         else if (matchcdcwr)
@@ -893,6 +894,7 @@ namespace WELRIVAN.Utilities
                     }
                 }
             }//end for(datLineCnt)
+            if (matchcdcwr) diffBoundCnt++;
             //-------------------------------------------------------------------------
             if (!matchRout || !matchCdc)
             {
@@ -955,7 +957,7 @@ namespace WELRIVAN.Utilities
                     }
                     if (i == difResRDST.Count - 1)
                     {
-                        if (scanWrcdcMax != difResRDST[i])
+                        if (scanWrcdcMax != difResRDED[i])
                         {
                             mrkSt[mergeCnt] = difResRDED[i] + scanCdcStep;
                             mrkEd[mergeCnt] = scanWrcdcMax;
@@ -1109,7 +1111,7 @@ namespace WELRIVAN.Utilities
                     }
                     if (i == difResWRST.Count - 1)
                     {
-                        if (scanWrcdcMax != difResWRST[i])
+                        if (scanWrcdcMax != difResWRED[i])
                         {
                             mrkWRSt[mergeWRCnt] = difResWRED[i] + scanCdcStep;
                             mrkWREd[mergeWRCnt] = scanWrcdcMax;
@@ -1513,6 +1515,7 @@ namespace WELRIVAN.Utilities
                         {
                             if (!matchcdcwr)
                                 wrBlockSt[wrBlockCnt] = dataArray[CUE_WRCDC, i];
+                            wrBlockEd[wrBlockCnt] = dataArray[CUE_WRCDC, i];
                             matchcdcwr = true;
                         }//当matchcdcwr为true说明读到了一个至少有一个pass的block的状态
                         else if (matchcdcwr)
@@ -1545,7 +1548,7 @@ namespace WELRIVAN.Utilities
                             scanFirstIdx = i;
                             diffBound = false;
                         }
-                        else if (!diffBound)
+                        if (!diffBound)
                         {
                             if (cdc == dataArray[CUE_WRCDC, i])
                             {
@@ -1554,7 +1557,7 @@ namespace WELRIVAN.Utilities
                                 diffBoundCnt++;
                                 diffBound = true;
                             }
-                            else if (dataArray[CUE_WRCDC, i] > cdc && dataArray[CUE_WRCDC, i - 1] < cdc)
+                            else if (i != scanFirstIdx && dataArray[CUE_WRCDC, i] > cdc && dataArray[CUE_WRCDC, i - 1] < cdc)
                             {
                                 difBoundIdx[diffBoundCnt] = dataArray[CUE_RDCDC, i - 1];
                                 difBoundRes[diffBoundCnt] = summary[i - 1];
@@ -1576,6 +1579,7 @@ namespace WELRIVAN.Utilities
                     }
                 }
             }//end for(datLineCnt)
+            if (matchcdcwr) wrBlockCnt++;
             //-------------------------------------------------------------------------
             if (!matchRout || !matchCdc)
             {
@@ -1792,7 +1796,7 @@ namespace WELRIVAN.Utilities
                             }
                             if (j == inWrST[i].Count - 1)
                             {
-                                if (scanWrcdcMax != inWrST[i][j])
+                                if (scanWrcdcMax != inWrED[i][j])
                                 {
                                     mrkWRSt[mergeWRCnt] = inWrED[i][j] + scanCdcStep;
                                     mrkWREd[mergeWRCnt] = scanWrcdcMax;

@@ -182,15 +182,23 @@ namespace WELRIVAN.Tests
         /// </summary>
         public static string scanLog(string name, string header)
         {
+            return scanLog(name, header, new[] { 0, 2 },
+                (rout, rd, wr) => rd >= 16 + 4 * rout && rd <= 40 + 4 * rout && wr >= 16 + 4 * rout && wr <= 32 + 4 * rout);
+        }
+
+        /// <summary>
+        /// The same, for the given routs, passing where pass(rout, rdcdc, wrcdc) holds.
+        /// </summary>
+        public static string scanLog(string name, string header, int[] routs, Func<int, int, int, bool> pass)
+        {
             StringBuilder log = new StringBuilder("<info> TestName # scan\n" + header);
-            foreach (int rout in new[] { 0, 2 })
+            foreach (int rout in routs)
             {
-                int shift = 4 * rout;
                 for (int rd = 0; rd <= 56; rd += 8)
                 {
                     for (int wr = 0; wr <= 56; wr += 8)
                     {
-                        int errors = (rd >= 16 + shift && rd <= 40 + shift && wr >= 16 + shift && wr <= 32 + shift) ? 0 : 5;
+                        int errors = pass(rout, rd, wr) ? 0 : 5;
                         log.AppendFormat("{0}, {1}, {2}, {3}, {4}, {3}, {3}\n", rout, rd, wr, errors, 2 * errors);
                     }
                 }

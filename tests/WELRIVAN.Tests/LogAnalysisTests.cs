@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using NUnit.Framework;
 using WELRIVAN.Utilities;
 
@@ -83,6 +84,37 @@ namespace WELRIVAN.Tests
         }
 
         [Test]
+        public void Segments_OfScansThatPassAtTheEdgeOfTheCdcRange()
+        {
+            List<int> rdSt = null, rdEd = null, rd = null, wrSt = null, wrEd = null, wr = null;
+            // "low" passes near rdcdc 0 and wrcdc 0 (rout 1 one step further in rdcdc): the read
+            // pick at the lowest wrcdc lies on the first line of each rdcdc block.
+            Assert.IsTrue(analyser.loadLogFile(Helpers.scanLog("low.txt", "Scan range [0,8,56]\n", new[] { 0, 1 },
+                (rout, r, w) => (r - 8 * rout) * (r - 8 * rout) + w * w <= 900)));
+            Assert.IsTrue(analyser.getAnalyseResRead(0, 0, ref rdSt, ref rdEd, ref rd));
+            Assert.AreEqual("0-24:1 32-56:0", segments(rdSt, rdEd, rd));
+            Assert.IsTrue(analyser.getAnalyseResRead(1, 0, ref rdSt, ref rdEd, ref rd));
+            Assert.AreEqual("0-32:1 40-56:0", segments(rdSt, rdEd, rd));
+            Assert.IsTrue(analyser.getAnalyseRes(0, 0, ref rdSt, ref rdEd, ref rd, ref wrSt, ref wrEd, ref wr));
+            Assert.AreEqual("0-24:1 32-56:0", segments(rdSt, rdEd, rd));
+            Assert.AreEqual("0-24:1 32-56:0", segments(wrSt, wrEd, wr));
+
+            // "high" passes near rdcdc 56 and wrcdc 56: the write pass block still passes at the
+            // last line of its rdcdc.
+            Assert.IsTrue(analyser.loadLogFile(Helpers.scanLog("high.txt", "Scan range [0,8,56]\n", new[] { 0, 1 },
+                (rout, r, w) => (r - 56) * (r - 56) + (w - 56 + 8 * rout) * (w - 56 + 8 * rout) <= 900)));
+            Assert.IsTrue(analyser.getAnalyseResWrite(0, 40, ref wrSt, ref wrEd, ref wr));
+            Assert.AreEqual("0-24:0 32-56:1", segments(wrSt, wrEd, wr));
+            Assert.IsTrue(analyser.getAnalyseRes(0, 40, ref rdSt, ref rdEd, ref rd, ref wrSt, ref wrEd, ref wr));
+            Assert.AreEqual("0-24:0 32-56:1", segments(rdSt, rdEd, rd));
+            Assert.AreEqual("0-24:0 32-56:1", segments(wrSt, wrEd, wr));
+            Assert.IsTrue(analyser.analyseCDC(0, 40, ref rdSt, ref rdEd, ref wrSt, ref wrEd));
+            string report = Path.Combine(WorkingDirectory.Root, "high.html");
+            Assert.IsTrue(analyser.generateReportHtml(report, new[] { 0 }, new[] { 40 }, new[] { rdSt }, new[] { rdEd }, new[] { wrSt }, new[] { wrEd }));
+            StringAssert.Contains("<tr><td>wrcdc</td><td>0x0-0x18</td><td>0x20-0x38</td></tr>", File.ReadAllText(report));
+        }
+
+        [Test]
         public void GenerateReportHtml_WritesBothTablesPerRoutAndNullForARoutTheLogLacks()
         {
             List<int>[] rdSt = new List<int>[2], rdEd = new List<int>[2], wrSt = new List<int>[2], wrEd = new List<int>[2];
@@ -115,6 +147,11 @@ namespace WELRIVAN.Tests
             string empty = Path.Combine(WorkingDirectory.Root, "empty.txt");
             File.WriteAllText(empty, "<info> TestName # scan\nScan range [0,8,56]\n");
             Assert.IsFalse(analyser.loadLogFile(empty));
+        }
+
+        private static string segments(List<int> st, List<int> ed, List<int> res)
+        {
+            return string.Join(" ", st.Select((start, i) => start + "-" + ed[i] + ":" + res[i]).ToArray());
         }
 
         private static int[] window(int first, int last)
