@@ -60,9 +60,8 @@ namespace WELRIVAN.Forms
                     List<int> lineStart = new List<int>();
                     List<int> lineEnd = new List<int>();
                     // A start is a nonzero entry at index 0 or after a zero, and an end is the
-                    // first zero after a nonzero. For {0,1,1,0,1} this gives starts {1,4} and ends
-                    // {3}, so one segment is drawn. A run reaching the last entry has no end and
-                    // is not drawn.
+                    // first zero after a nonzero, or the last entry for a run that reaches it. For
+                    // {0,1,1,0,1} this gives starts {1,4} and ends {3,4}.
                     for (int i = 0; i < dataHighLightSource.Length; i++)
                     {
                         if (0 == i)
@@ -81,6 +80,10 @@ namespace WELRIVAN.Forms
                         {
                             lineEnd.Add(i);
                         }
+                    }
+                    if (0 != dataHighLightSource[dataHighLightSource.Length - 1])
+                    {
+                        lineEnd.Add(dataHighLightSource.Length - 1);
                     }
                     mGraphics = CreateGraphics();
                     mSegmentColor = Color.FromArgb(127, Color.Green);
