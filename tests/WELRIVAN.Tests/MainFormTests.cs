@@ -217,6 +217,9 @@ namespace WELRIVAN.Tests
         public void Browse_PutsTheChosenLogInThePathBoxAndRemembersIt()
         {
             string runLog = Helpers.scanLog("browsed.txt", Helpers.SCAN_HEADER);
+            // The dialog opens in a folder that exists; else Mono's opens in the last folder it
+            // showed, which an earlier run has removed, and hangs.
+            Settings.Default.LastLogPath = WorkingDirectory.Root;
             using (new Driver(dialog =>
             {
                 ComboBox fileName = dialog.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown);
