@@ -211,15 +211,17 @@ namespace WELRIVAN.Utilities
                     log.debug("Stream error, invalid req string");
                     return false;
                 }
-                // The mode is set before writing so that output arriving at once is already routed
-                // to the stream callbacks.
+                // The mode and the running flag are set before writing, so output arriving at once
+                // goes to the stream callbacks and an end prompt arriving at once clears the flag.
                 uartMode = UART_MODE.STREAM;
+                isRunning = true;
                 sp.Write(stStr);
 
             }
             catch (Exception ex)
             {
                 log.debug(ex.Message);
+                isRunning = false;
                 return false;
             }
             return true;
@@ -313,10 +315,10 @@ namespace WELRIVAN.Utilities
 
             Boolean retValid = false;
             String[] formatLines = reqOutput.Split('\n');
-            // Matches a single digit followed by ": ", and that digit becomes the cue. For "3:
-            // Walk [PAR(1,1,16)]" the cue is "3", the name is "Walk" and there is one parameter,
-            // PAR.
-            String mTestTypePattern = @"\d: ";
+            // Matches the digits followed by ": ", and they become the cue. For "3: Walk
+            // [PAR(1,1,16)]" the cue is "3", the name is "Walk" and there is one parameter, PAR;
+            // "12: Walk" gives the cue "12".
+            String mTestTypePattern = @"\d+: ";
             Regex testReg = new Regex(mTestTypePattern);
             for (int i = 0; i < formatLines.Length; i++)
             {
@@ -485,14 +487,13 @@ namespace WELRIVAN.Utilities
                     }
 
                 }
-                // Cleared again by the receive handler when the end prompt arrives.
-                isRunning = true;
             }
             catch (Exception ex)
             {
                 // Any exception, including a null menu before requestTestType, is logged and the
-                // method still returns true.
+                // test counts as not started.
                 log.debug(ex.Message);
+                return false;
             }
 
             return true;

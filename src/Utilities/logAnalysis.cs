@@ -173,6 +173,7 @@ namespace WELRIVAN.Utilities
             // for the two cdc arrays.
             int[] difArryRout = new int[100];
             int routCnt = 0;
+            StreamReader SR = null;
 
             try
             {
@@ -194,7 +195,7 @@ namespace WELRIVAN.Utilities
                 Regex regDatPattern = new Regex(datPattern);//通过正则把7组数据拍出来
 
                 //log文件读到行尾
-                StreamReader SR = new StreamReader(filePath);    // 准备文件读取
+                SR = new StreamReader(filePath);    // 准备文件读取
                 while (!SR.EndOfStream)
                 {
                     string dataRow = SR.ReadLine(); //读了一行
@@ -479,6 +480,11 @@ namespace WELRIVAN.Utilities
                 log.error(e.Message);
                 return false;
             }
+            finally
+            {
+                // The file is let go on every way out of the load.
+                if (SR != null) SR.Close();
+            }
             return true;
         }
 
@@ -731,13 +737,11 @@ namespace WELRIVAN.Utilities
                 }
             }
             //下面一大片都是在处理边界问题
-            if (unScanCnt == 0)
+            // A run still open after the last pick ends at scanRdcdcMax.
+            if (unScanned)
             {
-                if (unScanned)
-                {
-                    unScanEd[unScanCnt] = scanRdcdcMax;
-                    unScanCnt++;
-                }
+                unScanEd[unScanCnt] = scanRdcdcMax;
+                unScanCnt++;
             }
             for (int i = 0; i < unScanCnt; i++)
             {
@@ -936,7 +940,7 @@ namespace WELRIVAN.Utilities
                         merge[mergeCnt] = 1;
                         mergeCnt++;
                     }
-                    else if (difResRDST[i] == (mrkEd[mergeCnt] + scanCdcStep))
+                    else if (difResRDST[i] == (mrkEd[mergeCnt - 1] + scanCdcStep))
                     {
                         mrkSt[mergeCnt] = difResRDST[i];
                         mrkEd[mergeCnt] = difResRDED[i];
@@ -1090,7 +1094,7 @@ namespace WELRIVAN.Utilities
                         mergeWR[mergeWRCnt] = 1;
                         mergeWRCnt++;
                     }
-                    else if (difResWRST[i] == (mrkWREd[mergeWRCnt] + scanCdcStep))
+                    else if (difResWRST[i] == (mrkWREd[mergeWRCnt - 1] + scanCdcStep))
                     {
                         mrkWRSt[mergeWRCnt] = difResWRST[i];
                         mrkWREd[mergeWRCnt] = difResWRED[i];
@@ -1627,13 +1631,11 @@ namespace WELRIVAN.Utilities
                     }
                 }
             }
-            if (unScanCnt == 0)
+            // A run still open after the last pick ends at scanRdcdcMax.
+            if (unScanned)
             {
-                if (unScanned)
-                {
-                    unScanEd[unScanCnt] = scanRdcdcMax;
-                    unScanCnt++;
-                }
+                unScanEd[unScanCnt] = scanRdcdcMax;
+                unScanCnt++;
             }
             for (int i = 0; i < unScanCnt; i++)
             {
@@ -1775,7 +1777,7 @@ namespace WELRIVAN.Utilities
                                 mergeWR[mergeWRCnt] = 1;
                                 mergeWRCnt++;
                             }
-                            else if (inWrST[i][j] == (mrkWREd[mergeWRCnt] + scanCdcStep))
+                            else if (inWrST[i][j] == (mrkWREd[mergeWRCnt - 1] + scanCdcStep))
                             {
                                 mrkWRSt[mergeWRCnt] = inWrST[i][j];
                                 mrkWREd[mergeWRCnt] = inWrED[i][j];

@@ -48,6 +48,18 @@ namespace WELRIVAN.Tests
             int cue = 0;
             Assert.IsTrue(device.getTestCue("DDR Basic Test", ref cue));
             Assert.AreEqual(1, cue);
+
+            // A menu of ten tests or more: a two-digit number is the cue, not part of the name.
+            using (Board longMenu = new Board("[(str(n), 'Test %d' % n, [], board.basic_test) for n in range(3, 12)]"))
+            {
+                Device other = new Device();
+                other.portInfo = SerialPorts.GetPorts().Single(p => p.PortName == longMenu.Port);
+                other.initPort();
+                Assert.IsTrue(other.requestTestType());
+                Assert.IsTrue(other.getTestCue("Test 11", ref cue));
+                Assert.AreEqual(11, cue);
+                other.releasePort();
+            }
         }
 
         [Test]

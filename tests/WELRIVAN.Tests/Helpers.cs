@@ -52,7 +52,8 @@ namespace WELRIVAN.Tests
     }
 
     /// <summary>
-    /// The board stand-in, started for one test on a port of its own.
+    /// The board stand-in, started for one test on a port of its own; moreTests, a Python list of
+    /// menu entries, is added to its menu.
     /// </summary>
     public class Board : IDisposable
     {
@@ -60,12 +61,13 @@ namespace WELRIVAN.Tests
         private readonly Process process;
         public readonly string Port;
 
-        public Board()
+        public Board(string moreTests = "[]")
         {
             Port = "COM" + (++lastPort);
-            string script = Path.Combine(Path.GetDirectoryName(typeof(Board).Assembly.Location), "../../../../stubs/board.py");
-            process = Process.Start(new ProcessStartInfo("python3", "\"" + Path.GetFullPath(script) + "\" " + Port) { UseShellExecute = false });
-            Assert.IsTrue(Helpers.waitFor(() => File.Exists(Port + ".device"), 5000), "board stand-in did not start");
+            string stubs = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Board).Assembly.Location), "../../../../stubs"));
+            process = Process.Start(new ProcessStartInfo("python3", "-B -c \"import sys; sys.path.insert(0, '" + stubs + "'); import board; board.MENU += "
+                + moreTests + "; board.serve('" + Port + "')\"") { UseShellExecute = false });
+            Assert.IsTrue(Helpers.waitFor(() => File.Exists(Port + ".device") && new FileInfo(Port + ".device").Length > 0, 5000), "board stand-in did not start");
         }
 
         public void Dispose()

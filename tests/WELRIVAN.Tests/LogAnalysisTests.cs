@@ -112,6 +112,16 @@ namespace WELRIVAN.Tests
             string report = Path.Combine(WorkingDirectory.Root, "high.html");
             Assert.IsTrue(analyser.generateReportHtml(report, new[] { 0 }, new[] { 40 }, new[] { rdSt }, new[] { rdEd }, new[] { wrSt }, new[] { wrEd }));
             StringAssert.Contains("<tr><td>wrcdc</td><td>0x0-0x18</td><td>0x20-0x38</td></tr>", File.ReadAllText(report));
+
+            // "twice" fails at rdcdc 0 and 24 only: the second read pass run is still open at the
+            // last pick.
+            Assert.IsTrue(analyser.loadLogFile(Helpers.scanLog("twice.txt", "Scan range [0,8,56]\n", new[] { 0 }, (rout, r, w) => r != 0 && r != 24)));
+            Assert.IsTrue(analyser.getAnalyseResRead(0, 24, ref rdSt, ref rdEd, ref rd));
+            Assert.AreEqual("0-0:0 8-16:1 24-24:0 32-56:1", segments(rdSt, rdEd, rd));
+            Assert.IsTrue(analyser.analyseCDC(0, 24, ref rdSt, ref rdEd, ref wrSt, ref wrEd));
+            report = Path.Combine(WorkingDirectory.Root, "twice.html");
+            Assert.IsTrue(analyser.generateReportHtml(report, new[] { 0 }, new[] { 24 }, new[] { rdSt }, new[] { rdEd }, new[] { wrSt }, new[] { wrEd }));
+            StringAssert.Contains("<tr><td>rdcdc</td><td>0x0</td><td>0x8-0x10</td><td>0x18</td><td>0x20-0x38</td></tr>", File.ReadAllText(report));
         }
 
         [Test]
@@ -147,6 +157,12 @@ namespace WELRIVAN.Tests
             string empty = Path.Combine(WorkingDirectory.Root, "empty.txt");
             File.WriteAllText(empty, "<info> TestName # scan\nScan range [0,8,56]\n");
             Assert.IsFalse(analyser.loadLogFile(empty));
+
+            // A load lets go of its file, whether it succeeds or fails.
+            foreach (string loaded in new[] { Path.Combine(WorkingDirectory.Root, "scan.txt"), empty })
+            {
+                using (new FileStream(loaded, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
+            }
         }
 
         private static string segments(List<int> st, List<int> ed, List<int> res)
