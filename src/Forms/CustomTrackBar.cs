@@ -87,7 +87,7 @@ namespace WELRIVAN.Forms
                     }
                     mGraphics = CreateGraphics();
                     mSegmentColor = Color.FromArgb(127, Color.Green);
-                    myPenGreen = new Pen(new SolidBrush(mSegmentColor), LineWidth);
+                    myPenGreen = new Pen(mSegmentColor, LineWidth);
 
                     Size size = this.Size;
                     int lineLength = size.Width - 2 * LineOffset;
@@ -104,6 +104,9 @@ namespace WELRIVAN.Forms
                         int ed_y = LineST_Y;
                         mGraphics.DrawLine(myPenGreen, st_x, st_y, ed_x, ed_y);
                     }
+                    // Made anew on each paint, so let go here.
+                    myPenGreen.Dispose();
+                    mGraphics.Dispose();
                 }
             }
             catch { }

@@ -28,7 +28,7 @@ namespace WELRIVAN.Forms
         public logAnalysis logAnalyser;
         private Thread procThread;
         private string logFileName;
-        private int lastTypeIndex;
+        private int lastTypeIndex = -1;
         private bool isTypeFallBack;
 
         /* Define delegates */
@@ -452,7 +452,6 @@ namespace WELRIVAN.Forms
             try
             {
                 int totalTick = 0;
-                procSyncStop = false;
                 myInvokeProcBar myInvokeBar = new myInvokeProcBar(this.runDisUpate);
                 // Runs until procSyncStop is set by updateUI, by a failed runTest or by a lost
                 // device. The bar then returns to 0.
@@ -518,7 +517,13 @@ namespace WELRIVAN.Forms
 
         private void mainForm_Disposed(object sender, EventArgs e)
         {
-            
+            // The form's Dispose suppresses the finalizer, so the bar thread and the pooled ports
+            // are let go here.
+            procSyncStop = true;
+            foreach (KeyValuePair<string, Device> item in devicePool)
+            {
+                devicePool[item.Key].releasePort();
+            }
         }
 
         private void comboBox_choose_port_SelectedIndexChanged(object sender, EventArgs e)
@@ -628,11 +633,9 @@ namespace WELRIVAN.Forms
                     {
                         if (devicePool[item.Key].isSelected)
                         {
-                            // isLoad and loadPath are set before initPort and requestTestType. If
-                            // either fails, the method returns with the device already marked as
-                            // loaded and shows no error box.
+                            // isLoad is set only once initPort and requestTestType succeed, so a
+                            // device whose menu does not come stays unloaded, with an error box.
                             devicePool[item.Key].loadPath = binPath;
-                            devicePool[item.Key].isLoad = true;
                             /* Init device port */
                             if (!devicePool[item.Key].initPort())
                             {
@@ -641,8 +644,10 @@ namespace WELRIVAN.Forms
                             /* Retrieve support test */
                             if (!devicePool[item.Key].requestTestType())
                             {
+                                popErrors("Error", "Load test type error!");
                                 return;
                             }
+                            devicePool[item.Key].isLoad = true;
                             textBox_path.Enabled = false;
                             button_load.Enabled = false;
                             comboBox_type.Enabled = true;
@@ -659,7 +664,7 @@ namespace WELRIVAN.Forms
                                 comboBox_type.Items.Add(typeTemp);
                             }
                             /* Save path for open dialog for next loading */
-                            Settings.Default.LastBinPath = textBox_path.Text;
+                            Settings.Default.LastBinPath = Path.GetDirectoryName(textBox_path.Text);
                             Settings.Default.Save();
                             /* End */
                             break;
@@ -681,7 +686,7 @@ namespace WELRIVAN.Forms
         {
             try
             {
-                // LastBinPath holds the full file path saved by the last successful load.
+                // LastBinPath holds the folder of the file of the last successful load.
                 openFileDialog.InitialDirectory = Settings.Default.LastBinPath;
                 if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
@@ -720,7 +725,6 @@ namespace WELRIVAN.Forms
                         if (devicePool[item.Key].isSelected)
                         {
                             devicePool[item.Key].loadPath = binPath;
-                            devicePool[item.Key].isLoad = true;
                             /* Init device port */
                             if (!devicePool[item.Key].initPort())
                             {
@@ -729,8 +733,10 @@ namespace WELRIVAN.Forms
                             /* Retrieve support test */
                             if (!devicePool[item.Key].requestTestType())
                             {
+                                popErrors("Error", "Load test type error!");
                                 return;
                             }
+                            devicePool[item.Key].isLoad = true;
                             textBox_path.Enabled = false;
                             button_load.Enabled = false;
                             comboBox_type.Enabled = true;
@@ -747,7 +753,7 @@ namespace WELRIVAN.Forms
                                 comboBox_type.Items.Add(typeTemp);
                             }
                             /* Save path for open dialog for next loading */
-                            Settings.Default.LastBinPath = textBox_path.Text;
+                            Settings.Default.LastBinPath = Path.GetDirectoryName(textBox_path.Text);
                             Settings.Default.Save();
                             /* End */
                             break;
@@ -899,6 +905,9 @@ namespace WELRIVAN.Forms
                 comboBox_type.Enabled = false;
                 button_run.Enabled = false;
                 /* Starting progress bar thread */
+                // Cleared here, before runTest, so a failed start that sets it is not undone by
+                // the new thread.
+                procSyncStop = false;
                 procThread = new Thread(new ThreadStart(barUpdateThread));
                 procThread.Start();
                 /* Testing */
@@ -928,7 +937,7 @@ namespace WELRIVAN.Forms
             {
                 textBox_logpath.Text = openFileDialog_repPar.FileName;
                 /* Save this path to setting */
-                Settings.Default.LastLogPath = textBox_logpath.Text;
+                Settings.Default.LastLogPath = Path.GetDirectoryName(textBox_logpath.Text);
                 Settings.Default.Save();
             }
         }

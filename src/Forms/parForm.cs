@@ -141,10 +141,10 @@ namespace WELRIVAN.Forms
                             // not checked, and nothing is passed on.
                             return;
                         }
-                        // A value passes only if value/step prints with no '.', so 1.5 with step
-                        // 0.5 gives "3" and passes, while 1.2 gives "2.4" and is rejected.
-                        String stepTest = (tempVal / stepVal).ToString();
-                        if (stepTest.Contains('.'))
+                        // A value passes only if value/step is a whole number, so 1.5 with step
+                        // 0.5 gives 3 and passes, while 1.2 gives 2.4 and is rejected.
+                        double stepTest = tempVal / stepVal;
+                        if (Math.Abs(stepTest - Math.Round(stepTest)) > 1e-9)
                         {
                             WELRIVAN.Utilities.log.debug("Invalid input for \"" + testPars.ElementAt(i + 1)["name"] + "\"");
                             parentForm.popErrors("Error", "Invalid input for \"" + testPars.ElementAt(i + 1)["name"] + "\"");
@@ -155,9 +155,11 @@ namespace WELRIVAN.Forms
                     }
                     catch (Exception ex)
                     {
-                        // Text or limits that don't parse are logged, and that field's slot stays
-                        // null.
+                        // Text or limits that don't parse are logged and reported like a value
+                        // out of range, and nothing is passed on.
                         WELRIVAN.Utilities.log.error(ex.Message);
+                        parentForm.popErrors("Error", "Invalid input for \"" + testPars.ElementAt(i + 1)["name"] + "\"");
+                        return;
                     }
                 }
                 parentForm.updateLabelPars(validParNames, validParValues);
@@ -187,8 +189,10 @@ namespace WELRIVAN.Forms
             if (k.KeyChar == ' ')
                 k.KeyChar = (char)0;
 
-            // A lone "-" does not parse, so a leading minus is let through on an empty box.
-            if (k.KeyChar == '-' && textbox.Text.Length == 0)
+            // The test puts the key where it lands: at the caret, over any selected text.
+            String newText = textbox.Text.Remove(textbox.SelectionStart, textbox.SelectionLength).Insert(textbox.SelectionStart, k.KeyChar.ToString());
+            // A lone "-" does not parse, so a minus that leaves only "-" is let through.
+            if (k.KeyChar == '-' && newText == "-")
                 return;
 
             // Control keys such as Backspace and Enter are below ' ', so they skip the parse test.
@@ -196,8 +200,7 @@ namespace WELRIVAN.Forms
             {
                 try
                 {
-                    // The test appends the key to the end of the current text.
-                    double.Parse(textbox.Text + k.KeyChar);
+                    double.Parse(newText);
                 }
                 catch
                 {

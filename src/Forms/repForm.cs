@@ -139,8 +139,9 @@ namespace WELRIVAN.Forms
             {
                 if (type == FLAG_RD)
                 {
-                    // Cleared first, so an exception anywhere before the end of this block leaves
-                    // the flag false and the Save button refuses to write a report.
+                    // Cleared first and set only once segments are drawn, so an analyser that fails
+                    // or finds no segment, or an exception, leaves the flag false and the Save
+                    // button refuses to write a report.
                     isRdDataOK = false;
                     rdROUT = trackBar_rdcdc_rout.Value;
                     rdCDC = trackBar_rdcdc_cdc.Value;
@@ -202,6 +203,7 @@ namespace WELRIVAN.Forms
                                     }
                                 }
                             }
+                            isRdDataOK = true;
                         }
                         else
                         {
@@ -224,8 +226,6 @@ namespace WELRIVAN.Forms
                     // the next redraw could otherwise merge with it.
                     label_rd_noti.Update();
                     chart_rdcdc.Update();
-
-                    isRdDataOK = true;
                 }
 
                 if (type == FLAG_WR)
@@ -277,6 +277,7 @@ namespace WELRIVAN.Forms
                                     }
                                 }
                             }
+                            isWrDataOK = true;
                         }
                         else
                         {
@@ -295,8 +296,6 @@ namespace WELRIVAN.Forms
                     chart_wrcdc.ChartAreas["wr_area"].AxisX.Title = "wrcdc (rout=0x" + Convert.ToString(wrROUT, 16).ToUpper() + ", rdcdc=0x" + Convert.ToString(wrCDC, 16).ToUpper() + ")";
                     chart_wrcdc.Update();
                     label_wr_noti.Update();
-
-                    isWrDataOK = true;
                 }
             }
             catch (Exception error)
@@ -862,6 +861,7 @@ namespace WELRIVAN.Forms
             diagForm adiagForm = new diagForm(this);
             adiagForm.ShowDialog(this);
             adiagForm.Focus();
+            adiagForm.Dispose();
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using NUnit.Framework;
 using WELRIVAN.Forms;
@@ -124,7 +126,7 @@ namespace WELRIVAN.Tests
             Assert.AreEqual(new[] { "DDR Basic Test", "DDR CDC Scan " }, items.Items.Cast<string>().ToArray());
             Assert.IsTrue(items.Enabled);
             Assert.IsFalse(control<TextBox>("textBox_path").Enabled);
-            Assert.AreEqual(programmer, Settings.Default.LastBinPath);
+            Assert.AreEqual(WorkingDirectory.Root, Settings.Default.LastBinPath);
         }
 
         [Test]
@@ -163,6 +165,21 @@ namespace WELRIVAN.Tests
             Assert.AreEqual(0, items.SelectedIndex);
             CollectionAssert.IsEmpty(chooseItem(1, null));
             Assert.AreEqual(0, items.SelectedIndex);
+            Assert.AreEqual("", control<Label>("label_pars").Text);
+
+            // An empty field, and off the step where the decimal mark is a comma.
+            Assert.AreEqual(new[] { "Error: Invalid input for \"CDC_STEP\"" }, chooseItem(1, new[] { "0", "" }));
+            Assert.AreEqual(0, items.SelectedIndex);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.AreEqual(new[] { "Error: Invalid input for \"CDC_STEP\"" }, chooseItem(1, new[] { "0", "12" }));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             Assert.AreEqual("", control<Label>("label_pars").Text);
         }
 
@@ -230,7 +247,7 @@ namespace WELRIVAN.Tests
                 control<Button>("button_repSelect").PerformClick();
             }
             Assert.AreEqual(runLog, control<TextBox>("textBox_logpath").Text);
-            Assert.AreEqual(runLog, Settings.Default.LastLogPath);
+            Assert.AreEqual(WorkingDirectory.Root, Settings.Default.LastLogPath);
         }
     }
 }

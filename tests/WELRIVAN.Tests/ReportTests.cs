@@ -130,6 +130,21 @@ namespace WELRIVAN.Tests
             Assert.AreEqual(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(Path.Combine(folder, "run.png")).Take(4).ToArray());
             Assert.IsTrue(File.Exists(Path.Combine(WorkingDirectory.Root, "run_WriteScan_0/run.html")));
             StringAssert.Contains("<td>wrcdc</td>", File.ReadAllText(Path.Combine(WorkingDirectory.Root, "run_ReadScan/run.html")));
+
+            // At a rout the log lacks the chart shows "Error", and Save refuses.
+            boxes.Clear();
+            analyse(Helpers.scanLog("gap.txt", Helpers.SCAN_HEADER, new[] { 0, 2, 3 }, (rout, rd, wr) => rd == wr), report =>
+            {
+                Helpers.find<NumericUpDown>(report, "numericUpDown_rdrout").Value = 1;
+                Assert.AreEqual("Error", Helpers.find<Label>(report, "label_rd_noti").Text);
+                using (Driver saving = new Driver())
+                {
+                    Helpers.find<Button>(report, "button_rd_report").PerformClick();
+                    boxes.AddRange(saving.Boxes);
+                }
+            });
+            Assert.AreEqual(new[] { "Error: No valid data!" }, boxes);
+            Assert.IsFalse(Directory.Exists(Path.Combine(WorkingDirectory.Root, "gap_WriteScan")));
         }
 
         [Test]
