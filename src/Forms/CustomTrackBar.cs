@@ -89,8 +89,7 @@ namespace WELRIVAN.Forms
                     mSegmentColor = Color.FromArgb(127, Color.Green);
                     myPenGreen = new Pen(mSegmentColor, LineWidth);
 
-                    Size size = this.Size;
-                    int lineLength = size.Width - 2 * LineOffset;
+                    int lineLength = Size.Width - 2 * LineOffset;
 
                     int mMinLineCount = lineStart.Count < lineEnd.Count ? lineStart.Count : lineEnd.Count;
 
@@ -100,9 +99,7 @@ namespace WELRIVAN.Forms
                         // Maximum-Minimum 10, index 5 gives 13 + 174*5/10 = 100.
                         int st_x = LineOffset + (int)(1.0 * lineLength * lineStart[i] / (Maximum - Minimum));
                         int ed_x = LineOffset + (int)(1.0 * lineLength * lineEnd[i] / (Maximum - Minimum));
-                        int st_y = LineST_Y;
-                        int ed_y = LineST_Y;
-                        mGraphics.DrawLine(myPenGreen, st_x, st_y, ed_x, ed_y);
+                        mGraphics.DrawLine(myPenGreen, st_x, LineST_Y, ed_x, LineST_Y);
                     }
                     // Made anew on each paint, so let go here.
                     myPenGreen.Dispose();

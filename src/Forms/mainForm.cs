@@ -15,7 +15,7 @@ namespace WELRIVAN.Forms
     public partial class mainForm : Form
     {
         /* Define variables */
-        private Dictionary<string, WELRIVAN.Utilities.Device> devicePool = new Dictionary<string, WELRIVAN.Utilities.Device>();
+        private Dictionary<string, Device> devicePool = new Dictionary<string, Device>();
         /// <summary>
         /// Shared between the UI thread and the progress bar thread; volatile so each loop pass
         /// reads the current value.
@@ -225,10 +225,9 @@ namespace WELRIVAN.Forms
         #region Windows message callback
         protected override void WndProc(ref Message m)
         {
-            int msg = m.Msg;
             // Any message with this id rebuilds the device pool on the UI thread. Base handling
             // still runs afterwards.
-            if (msg == 537)
+            if (m.Msg == 537)
             {
                 updatePortPool();
             }
@@ -251,8 +250,7 @@ namespace WELRIVAN.Forms
                 // polling until found window
                 do
                 {
-                    IntPtr tempWindow = FindWindow(IntPtr.Zero, title);
-                    hwnd = tempWindow;
+                    hwnd = FindWindow(IntPtr.Zero, title);
                 } while (hwnd == IntPtr.Zero);
                 // get windows size
                 Rectangle rect = new Rectangle();
@@ -429,10 +427,10 @@ namespace WELRIVAN.Forms
                 sw.Close();
                 fs.Close();
                 /* Update UI */
-                myInvokeUpdateUI myInvtokeUI = new myInvokeUpdateUI(this.updateUI);
+                myInvokeUpdateUI myInvokeUI = new myInvokeUpdateUI(this.updateUI);
                 // updateUI shows a modal box and Invoke waits for it, so testDone does not return
                 // until the user closes "Test Done!".
-                this.Invoke(myInvtokeUI);
+                this.Invoke(myInvokeUI);
             }
             catch (Exception ex)
             {
@@ -442,7 +440,7 @@ namespace WELRIVAN.Forms
         #endregion
 
         #region Progress Bar
-        private void runDisUpate(int rtio)
+        private void runDisUpdate(int rtio)
         {
             progressBar_run.Value = rtio;
         }
@@ -452,7 +450,7 @@ namespace WELRIVAN.Forms
             try
             {
                 int totalTick = 0;
-                myInvokeProcBar myInvokeBar = new myInvokeProcBar(this.runDisUpate);
+                myInvokeProcBar myInvokeBar = new myInvokeProcBar(this.runDisUpdate);
                 // Runs until procSyncStop is set by updateUI, by a failed runTest or by a lost
                 // device. The bar then returns to 0.
                 while (!procSyncStop)
@@ -477,7 +475,7 @@ namespace WELRIVAN.Forms
         {
             try
             {
-                this.Text = "Talvavan DDR USB Test Tool V1.4.1";
+                this.Text = PARs.TOOL_SHOWNAME + " " + PARs.VERSION_STRING;
                 textBox_path.Enabled = false;
                 button_load.Enabled = false;
                 comboBox_type.Enabled = false;
@@ -486,17 +484,17 @@ namespace WELRIVAN.Forms
                 logAnalyser = logAnalysis.getInstance();
                 /* Print welcome info */
                 screenPrint("> ");
-                screenPrintLn("Talvavan DDR USB Test Tool V1.4.1");
+                screenPrintLn(PARs.TOOL_SHOWNAME + " " + PARs.VERSION_STRING);
                 for (int i = 0; i < PARs.SCREEN_WELCOME_INFO.Length; i++)
                 {
                     screenPrintLn(PARs.SCREEN_WELCOME_INFO[i]);
                 }
                 /* Checking dir exit status */
-                if (!Directory.Exists("c:\\Talvavan\\WELRIVAN\\logs"))
+                if (!Directory.Exists(PARs.LOG_PATH))
                 {
                     try
                     {
-                        Directory.CreateDirectory("c:\\Talvavan\\WELRIVAN\\logs");
+                        Directory.CreateDirectory(PARs.LOG_PATH);
                     }
                     catch
                     {
@@ -887,7 +885,7 @@ namespace WELRIVAN.Forms
                 string timeFormat = "yyyyMMddHHmmss";
                 // The name is host, port and local time to the second (14 digits). Two runs
                 // started in the same second on one port share a file and append to it.
-                logFileName = "c:\\Talvavan\\WELRIVAN\\logs\\" + Dns.GetHostName() + "_" + tempSel.PortName + "_" + timeNow.ToString(timeFormat) + ".txt";
+                logFileName = PARs.LOG_PATH + "\\" + Dns.GetHostName() + "_" + tempSel.PortName + "_" + timeNow.ToString(timeFormat) + ".txt";
                 // The header goes in before the test starts; whileTesting and testDone append
                 // after it.
                 FileStream fs = new FileStream(logFileName, FileMode.Append);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
-using WELRIVAN;
 
 namespace WELRIVAN.Forms
 {
@@ -179,12 +178,10 @@ namespace WELRIVAN.Forms
         }
 
         // handle user input to textbox 
-        private void parForm_KeyPress(object sender, System.EventArgs e)
+        private void parForm_KeyPress(object sender, KeyPressEventArgs k)
         {
             var textbox = (TextBox)sender;
 
-            // The handler is declared with EventArgs, so the key args are recovered by cast.
-            KeyPressEventArgs k = (KeyPressEventArgs)(object)e;
             // Setting KeyChar to 0 drops the keystroke.
             if (k.KeyChar == ' ')
                 k.KeyChar = (char)0;

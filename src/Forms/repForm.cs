@@ -20,10 +20,10 @@ namespace WELRIVAN.Forms
         /// Y levels for the step line. PASS_VALUE and FAIL_VALUE must stay inside the 0..2 Y axis.
         /// GATE_VALUE is set below PASS_VALUE so a passing run is drawn above the threshold band.
         /// </summary>
-        private const double PASS_VALUE = (double)1.1;
-        private const double FAIL_VALUE = (double)0.1;
-        private const double VALUE_STEP = (double)0.2;
-        private const double GATE_VALUE = (double)1;
+        private const double PASS_VALUE = 1.1;
+        private const double FAIL_VALUE = 0.1;
+        private const double VALUE_STEP = 0.2;
+        private const double GATE_VALUE = 1;
 
         private Color COLOR_CURVE = Color.Red;
         /// <summary>
@@ -108,8 +108,7 @@ namespace WELRIVAN.Forms
                     // whatever range it held before.
                     if (rdROUT == routMin + i * routStep)
                     {
-                        int[] range = PrescanRDRes[i];
-                        trackBar_rdcdc_cdc.HighLightData = range;
+                        trackBar_rdcdc_cdc.HighLightData = PrescanRDRes[i];
                     }
                 }
             }
@@ -120,8 +119,7 @@ namespace WELRIVAN.Forms
                 {
                     if (wrROUT == routMin + i * routStep)
                     {
-                        int[] range = PrescanWRRes[i];
-                        trackBar_wrcdc_cdc.HighLightData = range;
+                        trackBar_wrcdc_cdc.HighLightData = PrescanWRRes[i];
                     }
                 }
             }
@@ -675,7 +673,7 @@ namespace WELRIVAN.Forms
             chart_rdcdc.ChartAreas["rd_area"].AxisX.Minimum = rdCDCMin;
             chart_rdcdc.ChartAreas["rd_area"].AxisX.Maximum = rdCDCMax + cdcStep;
             chart_rdcdc.ChartAreas["rd_area"].AxisX.Interval = 1;
-            chart_rdcdc.ChartAreas["rd_area"].AxisX.LabelStyle.Font = new Font("MS Shell Dlg logical font", (float)6.0);
+            chart_rdcdc.ChartAreas["rd_area"].AxisX.LabelStyle.Font = new Font("MS Shell Dlg logical font", 6.0f);
 
             chart_rdcdc.ChartAreas["rd_area"].AxisY.Title = "Result";
             chart_rdcdc.ChartAreas["rd_area"].AxisY.MajorGrid.LineWidth = 0;
@@ -715,7 +713,7 @@ namespace WELRIVAN.Forms
             chart_wrcdc.ChartAreas["wr_area"].AxisX.Minimum = wrCDCMin;
             chart_wrcdc.ChartAreas["wr_area"].AxisX.Maximum = wrCDCMax + cdcStep;
             chart_wrcdc.ChartAreas["wr_area"].AxisX.Interval = 1;
-            chart_wrcdc.ChartAreas["wr_area"].AxisX.LabelStyle.Font = new Font("MS Shell Dlg logical font", (float)6.0);
+            chart_wrcdc.ChartAreas["wr_area"].AxisX.LabelStyle.Font = new Font("MS Shell Dlg logical font", 6.0f);
 
             chart_wrcdc.ChartAreas["wr_area"].AxisY.Title = "Result";
             chart_wrcdc.ChartAreas["wr_area"].AxisY.MajorGrid.LineWidth = 0;
@@ -770,11 +768,11 @@ namespace WELRIVAN.Forms
                 return;
             }
 
-            string mtFilePath = parentForm.logAnalyser.getLogFilePath();
+            string logFilePath = parentForm.logAnalyser.getLogFilePath();
             
             // Initiate rptFilePath and screenFilePath...
-            string fileName = Path.GetFileName(mtFilePath); ;
-            string folder = Path.GetDirectoryName(mtFilePath);
+            string fileName = Path.GetFileName(logFilePath);
+            string folder = Path.GetDirectoryName(logFilePath);
             int cnt = 0;
             // The first free folder name is taken. For a log run.txt the order is run_WriteScan,
             // then run_WriteScan_0, run_WriteScan_1 and so on. Replace drops every ".txt" in the
@@ -822,11 +820,11 @@ namespace WELRIVAN.Forms
                 return;
             }
 
-            string mtFilePath = parentForm.logAnalyser.getLogFilePath();
+            string logFilePath = parentForm.logAnalyser.getLogFilePath();
 
             // Initiate rptFilePath and screenFilePath...
-            string fileName = Path.GetFileName(mtFilePath); ;
-            string folder = Path.GetDirectoryName(mtFilePath);
+            string fileName = Path.GetFileName(logFilePath);
+            string folder = Path.GetDirectoryName(logFilePath);
             int cnt = 0;
             string rptFolder = folder + "\\" + fileName.Replace(".txt", "") + "_ReadScan";
             while (Directory.Exists(rptFolder))
