@@ -375,17 +375,17 @@ namespace WELRIVAN.Utilities
                         if (match.Success)
                         {
                             // format:  Scan range ... [min,step,max]
-                            string[] Itmnstr = match.Value.Split(new char[] { ',' });
+                            string[] ItmScan = match.Value.Split(new char[] { ',' });
                             // Decimal fields only; the same min and max are applied to both rd and
                             // wr. A hex field makes int.Parse throw and fails the load. Any other
                             // field count leaves the values gathered from the data.
-                            if (3 == Itmnstr.Length)
+                            if (3 == ItmScan.Length)
                             {
-                                scanRdcdcMin = int.Parse(Itmnstr[0]);
-                                scanWrcdcMin = int.Parse(Itmnstr[0]);
-                                scanCdcStep = int.Parse(Itmnstr[1]);
-                                scanRdcdcMax = int.Parse(Itmnstr[2]);
-                                scanWrcdcMax = int.Parse(Itmnstr[2]);
+                                scanRdcdcMin = int.Parse(ItmScan[0]);
+                                scanWrcdcMin = int.Parse(ItmScan[0]);
+                                scanCdcStep = int.Parse(ItmScan[1]);
+                                scanRdcdcMax = int.Parse(ItmScan[2]);
+                                scanWrcdcMax = int.Parse(ItmScan[2]);
                                 stepInfoFlag = true;
                             }
                         }
@@ -852,8 +852,8 @@ namespace WELRIVAN.Utilities
             }
             bool matchRout = false;
             bool matchCdc = false;
-            List<int> difResRDST = new List<int>();
-            List<int> difResRDED = new List<int>();
+            List<int> difResWRST = new List<int>();
+            List<int> difResWRED = new List<int>();
             int diffBoundCnt = 0;
             bool matchcdcwr = false;
             int[] difBoundIdx = new int[MAX_LINE];
@@ -905,15 +905,15 @@ namespace WELRIVAN.Utilities
                 // No block can be stored when nothing matched, so the value scanWrcdcMax + 1
                 // stands alone and the merge ends with empty lists.
                 log.info("Not found specific CDC in log file");
-                difResRDST.Add(scanWrcdcMax + 1);
-                difResRDED.Add(scanWrcdcMax + 1);
-                resWRST = difResRDST;
-                resWRED = difResRDED;
+                difResWRST.Add(scanWrcdcMax + 1);
+                difResWRED.Add(scanWrcdcMax + 1);
+                resWRST = difResWRST;
+                resWRED = difResWRED;
             }
             for (int i = 0; i < diffBoundCnt; i++)
             {
-                difResRDST.Add(difBoundIdx[i]);
-                difResRDED.Add(difBoundEd[i]);
+                difResWRST.Add(difBoundIdx[i]);
+                difResWRED.Add(difBoundEd[i]);
             }
 
             int mergeCnt = 0;
@@ -921,49 +921,49 @@ namespace WELRIVAN.Utilities
             int[] mrkEd = new int[MAX_LINE];
             int[] merge = new int[MAX_LINE];
 
-            if (difResRDST.Count != 0)
+            if (difResWRST.Count != 0)
             {
-                for (int i = 0; i < difResRDST.Count; i++)
+                for (int i = 0; i < difResWRST.Count; i++)
                 {
                     if (mergeCnt == 0)
                     {
-                        if (difResRDST[i] > scanWrcdcMax) break;
-                        if (scanWrcdcMin != difResRDST[i])
+                        if (difResWRST[i] > scanWrcdcMax) break;
+                        if (scanWrcdcMin != difResWRST[i])
                         {
                             mrkSt[mergeCnt] = scanWrcdcMin;
-                            mrkEd[mergeCnt] = difResRDST[i] - scanCdcStep;
+                            mrkEd[mergeCnt] = difResWRST[i] - scanCdcStep;
                             merge[mergeCnt] = 0;
                             mergeCnt++;
                         }
-                        mrkSt[mergeCnt] = difResRDST[i];
-                        mrkEd[mergeCnt] = difResRDED[i];
+                        mrkSt[mergeCnt] = difResWRST[i];
+                        mrkEd[mergeCnt] = difResWRED[i];
                         merge[mergeCnt] = 1;
                         mergeCnt++;
                     }
-                    else if (difResRDST[i] == (mrkEd[mergeCnt - 1] + scanCdcStep))
+                    else if (difResWRST[i] == (mrkEd[mergeCnt - 1] + scanCdcStep))
                     {
-                        mrkSt[mergeCnt] = difResRDST[i];
-                        mrkEd[mergeCnt] = difResRDED[i];
+                        mrkSt[mergeCnt] = difResWRST[i];
+                        mrkEd[mergeCnt] = difResWRED[i];
                         merge[mergeCnt] = 1;
                         mergeCnt++;
                     }
                     else
                     {
                         mrkSt[mergeCnt] = mrkEd[mergeCnt - 1] + scanCdcStep;
-                        mrkEd[mergeCnt] = difResRDST[i] - scanCdcStep;
+                        mrkEd[mergeCnt] = difResWRST[i] - scanCdcStep;
                         merge[mergeCnt] = 0;
                         mergeCnt++;
 
-                        mrkSt[mergeCnt] = difResRDST[i];
-                        mrkEd[mergeCnt] = difResRDED[i];
+                        mrkSt[mergeCnt] = difResWRST[i];
+                        mrkEd[mergeCnt] = difResWRED[i];
                         merge[mergeCnt] = 1;
                         mergeCnt++;
                     }
-                    if (i == difResRDST.Count - 1)
+                    if (i == difResWRST.Count - 1)
                     {
-                        if (scanWrcdcMax != difResRDED[i])
+                        if (scanWrcdcMax != difResWRED[i])
                         {
-                            mrkSt[mergeCnt] = difResRDED[i] + scanCdcStep;
+                            mrkSt[mergeCnt] = difResWRED[i] + scanCdcStep;
                             mrkEd[mergeCnt] = scanWrcdcMax;
                             merge[mergeCnt] = 0;
                             mergeCnt++;
@@ -980,16 +980,16 @@ namespace WELRIVAN.Utilities
             }
             List<int> tmpSt = new List<int>();
             List<int> tmpEd = new List<int>();
-            List<int> tmpRd = new List<int>();
+            List<int> tmpWr = new List<int>();
             for (int i = 0; i < mergeCnt; i++)
             {
                 tmpSt.Add(mrkSt[i]);
                 tmpEd.Add(mrkEd[i]);
-                tmpRd.Add(merge[i]);
+                tmpWr.Add(merge[i]);
             }
             resWRST = tmpSt;
             resWRED = tmpEd;
-            resWR = tmpRd;
+            resWR = tmpWr;
             return true;
         }
 
@@ -1303,13 +1303,13 @@ namespace WELRIVAN.Utilities
             
             string line1 = "";
             string line2 = "";
-            StreamWriter metadataFile = null;  // log file write to this file
+            StreamWriter htmlFile = null;
 
             try
             {
-                metadataFile = File.AppendText(filePath);//创建
-                metadataFile.WriteLine("<h1>Test Results</h1>");
-                metadataFile.WriteLine("<hr />");//画横线
+                htmlFile = File.AppendText(filePath);//创建
+                htmlFile.WriteLine("<h1>Test Results</h1>");
+                htmlFile.WriteLine("<hr />");//画横线
 
                 if (fileType == FILETYPE_RD)   // fileType indicates read or write
                 {
@@ -1318,9 +1318,9 @@ namespace WELRIVAN.Utilities
                     string HexPassMin = Convert.ToString(passThresholdMin, 16).ToUpper();
                     string HexPassMax = Convert.ToString(passThresholdMax, 16).ToUpper();
 
-                    metadataFile.WriteLine("<li>rout=" + rout + ", wrcdc=0x" + HexCdc + ", pass=<0x" + HexPassMin + ",0x" + HexPassMax + "></li>");
+                    htmlFile.WriteLine("<li>rout=" + rout + ", wrcdc=0x" + HexCdc + ", pass=<0x" + HexPassMin + ",0x" + HexPassMax + "></li>");
 
-                    metadataFile.WriteLine("<table width=\"300\" border=\"1\" bordercolor=\"black\" cellspacing=\"1\">");
+                    htmlFile.WriteLine("<table width=\"300\" border=\"1\" bordercolor=\"black\" cellspacing=\"1\">");
                     for (int i = 0; i < resLength; i++)
                     {
                         string item = "";
@@ -1360,9 +1360,9 @@ namespace WELRIVAN.Utilities
                             line2 = line2 + result;
                         }
                     }
-                    metadataFile.WriteLine(line1);
-                    metadataFile.WriteLine(line2);
-                    metadataFile.WriteLine("</table>");
+                    htmlFile.WriteLine(line1);
+                    htmlFile.WriteLine(line2);
+                    htmlFile.WriteLine("</table>");
                 }
                 else if (FILETYPE_WR == fileType)
                 {
@@ -1370,9 +1370,9 @@ namespace WELRIVAN.Utilities
                     string HexPassMin = Convert.ToString(passThresholdMin, 16).ToUpper();
                     string HexPassMax = Convert.ToString(passThresholdMax, 16).ToUpper();
 
-                    metadataFile.WriteLine("<li>rout=" + rout + ", rdcdc=0x" + HexCdc + ", pass=<0x" + HexPassMin + ",0x" + HexPassMax + "></li>");
+                    htmlFile.WriteLine("<li>rout=" + rout + ", rdcdc=0x" + HexCdc + ", pass=<0x" + HexPassMin + ",0x" + HexPassMax + "></li>");
 
-                    metadataFile.WriteLine("<table width=\"300\" border=\"1\" bordercolor=\"black\" cellspacing=\"1\">");
+                    htmlFile.WriteLine("<table width=\"300\" border=\"1\" bordercolor=\"black\" cellspacing=\"1\">");
                     for (int i = 0; i < resLength; i++)
                     {
                         string item = "";
@@ -1410,9 +1410,9 @@ namespace WELRIVAN.Utilities
                             line2 = line2 + result;
                         }
                     }
-                    metadataFile.WriteLine(line1);
-                    metadataFile.WriteLine(line2);
-                    metadataFile.WriteLine("</table>");
+                    htmlFile.WriteLine(line1);
+                    htmlFile.WriteLine(line2);
+                    htmlFile.WriteLine("</table>");
                 }
                 else
                 {
@@ -1431,10 +1431,10 @@ namespace WELRIVAN.Utilities
             {
                 try
                 {
-                    if (metadataFile != null)
+                    if (htmlFile != null)
                     {
-                        metadataFile.Close();
-                        metadataFile = null;
+                        htmlFile.Close();
+                        htmlFile = null;
                     }
                 }
                 catch (Exception e)
@@ -1678,13 +1678,13 @@ namespace WELRIVAN.Utilities
                 log.debug("Invalid input parameters for log file analysing");
                 return false;
             }
-            StreamWriter metadataFile = null;  // log file write to this file
+            StreamWriter htmlFile = null;
 
             try
             {
-                metadataFile = File.AppendText(filePath);//创建
-                metadataFile.WriteLine("<h1>Test Results</h1>");
-                metadataFile.WriteLine("<hr />");//画横线
+                htmlFile = File.AppendText(filePath);//创建
+                htmlFile.WriteLine("<h1>Test Results</h1>");
+                htmlFile.WriteLine("<hr />");//画横线
 
                 for (int i = 0; i < inRdST.Length; i++)
                 {
@@ -1822,8 +1822,8 @@ namespace WELRIVAN.Utilities
                     // the not-found case, which is written as a NULL table.
                     if (mergeRDCnt != 0)
                     {
-                        metadataFile.WriteLine("<li>rout=0x" + Convert.ToString(rout[i], 16) + ", wrcdc=0x" + Convert.ToString(cdc[i], 16) + "</li>");
-                        metadataFile.WriteLine("<table width=\"300\" border=\"1\" bordercolor=\"black\" cellspacing=\"1\">");
+                        htmlFile.WriteLine("<li>rout=0x" + Convert.ToString(rout[i], 16) + ", wrcdc=0x" + Convert.ToString(cdc[i], 16) + "</li>");
+                        htmlFile.WriteLine("<table width=\"300\" border=\"1\" bordercolor=\"black\" cellspacing=\"1\">");
                         for (int j = 0; j < mergeRDCnt; j++)
                         {
                             string item = "";
@@ -1860,23 +1860,23 @@ namespace WELRIVAN.Utilities
                                 line2 = line2 + result;
                             }
                         }// end for(mergeRDCount)
-                        metadataFile.WriteLine(line1);
-                        metadataFile.WriteLine(line2);
-                        metadataFile.WriteLine("</table>");
+                        htmlFile.WriteLine(line1);
+                        htmlFile.WriteLine(line2);
+                        htmlFile.WriteLine("</table>");
                     }
                     else
                     {
-                        metadataFile.WriteLine("<li>rout=0x" + Convert.ToString(rout[i], 16) + ", wrcdc=0x" + Convert.ToString(cdc[i], 16) + "</li>");
-                        metadataFile.WriteLine("<table width=\"300\" border=\"1\" bordercolor=\"black\" cellspacing=\"1\">");
-                        metadataFile.WriteLine("<tr><td>rdcdc</td><td>NULL</td></tr>");
-                        metadataFile.WriteLine("<tr><td>Result</td><td>NULL</td></tr>");
-                        metadataFile.WriteLine("</table>");
+                        htmlFile.WriteLine("<li>rout=0x" + Convert.ToString(rout[i], 16) + ", wrcdc=0x" + Convert.ToString(cdc[i], 16) + "</li>");
+                        htmlFile.WriteLine("<table width=\"300\" border=\"1\" bordercolor=\"black\" cellspacing=\"1\">");
+                        htmlFile.WriteLine("<tr><td>rdcdc</td><td>NULL</td></tr>");
+                        htmlFile.WriteLine("<tr><td>Result</td><td>NULL</td></tr>");
+                        htmlFile.WriteLine("</table>");
                     }
                     // mergeWRCnt is 0 in the same not-found case for the write side.
                     if (mergeWRCnt != 0)
                     {
-                        metadataFile.WriteLine("<li>rout=0x" + Convert.ToString(rout[i], 16) + ", rdcdc=0x" + Convert.ToString(cdc[i], 16) + "</li>");
-                        metadataFile.WriteLine("<table width=\"300\" border=\"1\" bordercolor=\"black\" cellspacing=\"1\">");
+                        htmlFile.WriteLine("<li>rout=0x" + Convert.ToString(rout[i], 16) + ", rdcdc=0x" + Convert.ToString(cdc[i], 16) + "</li>");
+                        htmlFile.WriteLine("<table width=\"300\" border=\"1\" bordercolor=\"black\" cellspacing=\"1\">");
                         for (int j = 0; j < mergeWRCnt; j++)
                         {
                             string item = "";
@@ -1913,17 +1913,17 @@ namespace WELRIVAN.Utilities
                                 line2 = line2 + result;
                             }
                         }
-                        metadataFile.WriteLine(line1);
-                        metadataFile.WriteLine(line2);
-                        metadataFile.WriteLine("</table>");
+                        htmlFile.WriteLine(line1);
+                        htmlFile.WriteLine(line2);
+                        htmlFile.WriteLine("</table>");
                     }
                     else
                     {
-                        metadataFile.WriteLine("<li>rout=0x" + Convert.ToString(rout[i], 16) + ", rdcdc=0x" + Convert.ToString(cdc[i], 16) + "</li>");
-                        metadataFile.WriteLine("<table width=\"300\" border=\"1\" bordercolor=\"black\" cellspacing=\"1\">");
-                        metadataFile.WriteLine("<tr><td>wrcdc</td><td>NULL</td></tr>");
-                        metadataFile.WriteLine("<tr><td>Result</td><td>NULL</td></tr>");
-                        metadataFile.WriteLine("</table>");
+                        htmlFile.WriteLine("<li>rout=0x" + Convert.ToString(rout[i], 16) + ", rdcdc=0x" + Convert.ToString(cdc[i], 16) + "</li>");
+                        htmlFile.WriteLine("<table width=\"300\" border=\"1\" bordercolor=\"black\" cellspacing=\"1\">");
+                        htmlFile.WriteLine("<tr><td>wrcdc</td><td>NULL</td></tr>");
+                        htmlFile.WriteLine("<tr><td>Result</td><td>NULL</td></tr>");
+                        htmlFile.WriteLine("</table>");
                     }
                 }//end for(inRDST.Length)
             }
@@ -1937,10 +1937,10 @@ namespace WELRIVAN.Utilities
             {
                 try
                 {
-                    if (metadataFile != null)
+                    if (htmlFile != null)
                     {
-                        metadataFile.Close();//关闭html
-                        metadataFile = null;
+                        htmlFile.Close();//关闭html
+                        htmlFile = null;
                     }
                 }
                 catch (Exception e)
