@@ -176,11 +176,11 @@ namespace WELRIVAN.Forms
                                 // start and one at its end, so the step line draws a flat run at
                                 // the pass or fail level. For example, a passing segment
                                 // 0x10..0x1F adds (16, 1.1) and (31, 1.1).
-                                chart_rdcdc.Series["rd_curve"].Points.AddXY(tmpResRDST[i], tmpResRD[i] == 1 ? PASS_VALUE : FAIL_VALUE);
-                                chart_rdcdc.Series["rd_curve"].Points.AddXY(tmpResRDED[i], tmpResRD[i] == 1 ? PASS_VALUE : FAIL_VALUE);
+                                chart_rdcdc.Series["rd_curve"].Points.AddXY(tmpResRDST[i], tmpResRD[i] == Utilities.logAnalysis.SUM_PASS ? PASS_VALUE : FAIL_VALUE);
+                                chart_rdcdc.Series["rd_curve"].Points.AddXY(tmpResRDED[i], tmpResRD[i] == Utilities.logAnalysis.SUM_PASS ? PASS_VALUE : FAIL_VALUE);
 
                                 // Add the labels
-                                if (1 == tmpResRD[i])
+                                if (Utilities.logAnalysis.SUM_PASS == tmpResRD[i])
                                 {
                                     // Only passing segments get X labels. A one-point segment gets
                                     // a single label; otherwise both ends are labelled. Values
@@ -254,11 +254,11 @@ namespace WELRIVAN.Forms
                                     Utilities.log.debug("");
                                     Utilities.log.debug("ROUT=" + wrROUT + ", RDCDC=" + wrCDC);
                                 }
-                                chart_wrcdc.Series["wr_curve"].Points.AddXY(tmpResWRST[i], tmpResWR[i] == 1 ? PASS_VALUE : FAIL_VALUE);
-                                chart_wrcdc.Series["wr_curve"].Points.AddXY(tmpResWRED[i], tmpResWR[i] == 1 ? PASS_VALUE : FAIL_VALUE);
+                                chart_wrcdc.Series["wr_curve"].Points.AddXY(tmpResWRST[i], tmpResWR[i] == Utilities.logAnalysis.SUM_PASS ? PASS_VALUE : FAIL_VALUE);
+                                chart_wrcdc.Series["wr_curve"].Points.AddXY(tmpResWRED[i], tmpResWR[i] == Utilities.logAnalysis.SUM_PASS ? PASS_VALUE : FAIL_VALUE);
 
                                 // Add the labels
-                                if (1 == tmpResWR[i])
+                                if (Utilities.logAnalysis.SUM_PASS == tmpResWR[i])
                                 {
                                     if (tmpResWRST[i] == tmpResWRED[i])
                                     {

@@ -331,8 +331,8 @@ namespace WELRIVAN.Utilities
                                     }
                                 }
                             }//end !stepInfoFlag
-                            // Columns 3 to 6 are the four counts. A line is PASS (summary 1,
-                            // SUM_PASS) only when all four are zero; otherwise it is FAIL (0).
+                            // Columns 3 to 6 are the four counts. A line is SUM_PASS only when
+                            // all four are zero; otherwise it is SUM_FAIL.
                             if (par == 3 || par == 4 || par == 5 || par == 6)
                             {
                                 // A count of zero means this check passed on this line.
@@ -345,11 +345,11 @@ namespace WELRIVAN.Utilities
                         // Status for each line read!!!如果四列都是0，summary进1
                         if (4 == succCnt) //if the last four are zero,then 
                         {
-                            summary[datLineCnt] = 1;
+                            summary[datLineCnt] = SUM_PASS;
                         }
                         else
                         {
-                            summary[datLineCnt] = 0;
+                            summary[datLineCnt] = SUM_FAIL;
                         }
                         datLineCnt++;//计数+1
                     }
@@ -711,7 +711,7 @@ namespace WELRIVAN.Utilities
                 {
                     if (unScanned)
                     {
-                        if (difBoundRes[i] == 0)
+                        if (difBoundRes[i] == SUM_FAIL)
                         {
                             unScanEd[unScanCnt] = difBoundIdx[i - 1];
                             unScanCnt++;
@@ -720,7 +720,7 @@ namespace WELRIVAN.Utilities
                     }
                     else
                     {
-                        if (1 == difBoundRes[i])
+                        if (SUM_PASS == difBoundRes[i])
                         {
                             unScanned = true;
                             unScanSt[unScanCnt] = difBoundIdx[i];
@@ -729,7 +729,7 @@ namespace WELRIVAN.Utilities
                 }
                 else
                 {
-                    if (1 == difBoundRes[i])
+                    if (SUM_PASS == difBoundRes[i])
                     {
                         unScanned = true;
                         unScanSt[unScanCnt] = difBoundIdx[i];
@@ -772,31 +772,31 @@ namespace WELRIVAN.Utilities
                         {
                             mrkSt[mergeCnt] = scanRdcdcMin;
                             mrkEd[mergeCnt] = difResRDST[i] - scanCdcStep;
-                            merge[mergeCnt] = 0;
+                            merge[mergeCnt] = SUM_FAIL;
                             mergeCnt++;
                         }
                         mrkSt[mergeCnt] = difResRDST[i];
                         mrkEd[mergeCnt] = difResRDED[i];
-                        merge[mergeCnt] = 1;
+                        merge[mergeCnt] = SUM_PASS;
                         mergeCnt++;
                     }
                     else if (difResRDST[i] == (mrkEd[mergeCnt - 1] + scanCdcStep))
                     {//如果没有出现over range，按前后的值之差放数据的位置
                         mrkSt[mergeCnt] = difResRDST[i];
                         mrkEd[mergeCnt] = difResRDED[i];
-                        merge[mergeCnt] = 1;
+                        merge[mergeCnt] = SUM_PASS;
                         mergeCnt++;
                     }
                     else
                     {
                         mrkSt[mergeCnt] = mrkEd[mergeCnt - 1] + scanCdcStep;
                         mrkEd[mergeCnt] = difResRDST[i] - scanCdcStep;
-                        merge[mergeCnt] = 0;
+                        merge[mergeCnt] = SUM_FAIL;
                         mergeCnt++;
 
                         mrkSt[mergeCnt] = difResRDST[i];
                         mrkEd[mergeCnt] = difResRDED[i];
-                        merge[mergeCnt] = 1;
+                        merge[mergeCnt] = SUM_PASS;
                         mergeCnt++;
                     }
                     // After the last run, the rest up to scanRdcdcMax is added as FAIL, unless the
@@ -807,7 +807,7 @@ namespace WELRIVAN.Utilities
                         {
                             mrkSt[mergeCnt] = difResRDED[i] + scanCdcStep;
                             mrkEd[mergeCnt] = scanRdcdcMax;
-                            merge[mergeCnt] = 0;
+                            merge[mergeCnt] = SUM_FAIL;
                             mergeCnt++;
                         }
                     }
@@ -817,7 +817,7 @@ namespace WELRIVAN.Utilities
             {
                 mrkSt[mergeCnt] = scanRdcdcMin;
                 mrkEd[mergeCnt] = scanRdcdcMax;
-                merge[mergeCnt] = 0;
+                merge[mergeCnt] = SUM_FAIL;
                 mergeCnt++;
             }
             List<int> tmpSt = new List<int>();
@@ -881,7 +881,7 @@ namespace WELRIVAN.Utilities
                     {
                         // A pass block ends one step below the failing wrcdc that follows it at
                         // this rdcdc. A block still passing at the last such line ends there.
-                        if (1 == summary[i])
+                        if (SUM_PASS == summary[i])
                         {
                             // A block starts at its first passing line.
                             if (!matchcdcwr)
@@ -932,31 +932,31 @@ namespace WELRIVAN.Utilities
                         {
                             mrkSt[mergeCnt] = scanWrcdcMin;
                             mrkEd[mergeCnt] = difResWRST[i] - scanCdcStep;
-                            merge[mergeCnt] = 0;
+                            merge[mergeCnt] = SUM_FAIL;
                             mergeCnt++;
                         }
                         mrkSt[mergeCnt] = difResWRST[i];
                         mrkEd[mergeCnt] = difResWRED[i];
-                        merge[mergeCnt] = 1;
+                        merge[mergeCnt] = SUM_PASS;
                         mergeCnt++;
                     }
                     else if (difResWRST[i] == (mrkEd[mergeCnt - 1] + scanCdcStep))
                     {
                         mrkSt[mergeCnt] = difResWRST[i];
                         mrkEd[mergeCnt] = difResWRED[i];
-                        merge[mergeCnt] = 1;
+                        merge[mergeCnt] = SUM_PASS;
                         mergeCnt++;
                     }
                     else
                     {
                         mrkSt[mergeCnt] = mrkEd[mergeCnt - 1] + scanCdcStep;
                         mrkEd[mergeCnt] = difResWRST[i] - scanCdcStep;
-                        merge[mergeCnt] = 0;
+                        merge[mergeCnt] = SUM_FAIL;
                         mergeCnt++;
 
                         mrkSt[mergeCnt] = difResWRST[i];
                         mrkEd[mergeCnt] = difResWRED[i];
-                        merge[mergeCnt] = 1;
+                        merge[mergeCnt] = SUM_PASS;
                         mergeCnt++;
                     }
                     if (i == difResWRST.Count - 1)
@@ -965,7 +965,7 @@ namespace WELRIVAN.Utilities
                         {
                             mrkSt[mergeCnt] = difResWRED[i] + scanCdcStep;
                             mrkEd[mergeCnt] = scanWrcdcMax;
-                            merge[mergeCnt] = 0;
+                            merge[mergeCnt] = SUM_FAIL;
                             mergeCnt++;
                         }
                     }
@@ -975,7 +975,7 @@ namespace WELRIVAN.Utilities
             {
                 mrkSt[mergeCnt] = scanWrcdcMin;
                 mrkEd[mergeCnt] = scanWrcdcMax;
-                merge[mergeCnt] = 0;
+                merge[mergeCnt] = SUM_FAIL;
                 mergeCnt++;
             }
             List<int> tmpSt = new List<int>();
@@ -1023,31 +1023,31 @@ namespace WELRIVAN.Utilities
                         {
                             mrkRDSt[mergeRDCnt] = scanRdcdcMin;
                             mrkRDEd[mergeRDCnt] = difResRDST[i] - scanCdcStep;
-                            mergeRD[mergeRDCnt] = 0;
+                            mergeRD[mergeRDCnt] = SUM_FAIL;
                             mergeRDCnt++;
                         }
                         mrkRDSt[mergeRDCnt] = difResRDST[i];
                         mrkRDEd[mergeRDCnt] = difResRDED[i];
-                        mergeRD[mergeRDCnt] = 1;
+                        mergeRD[mergeRDCnt] = SUM_PASS;
                         mergeRDCnt++;
                     }
                     else if (difResRDST[i] == (mrkRDEd[mergeRDCnt - 1] + scanCdcStep))
                     {
                         mrkRDSt[mergeRDCnt] = difResRDST[i];
                         mrkRDEd[mergeRDCnt] = difResRDED[i];
-                        mergeRD[mergeRDCnt] = 1;
+                        mergeRD[mergeRDCnt] = SUM_PASS;
                         mergeRDCnt++;
                     }
                     else
                     {
                         mrkRDSt[mergeRDCnt] = mrkRDEd[mergeRDCnt - 1] + scanCdcStep;
                         mrkRDEd[mergeRDCnt] = difResRDST[i] - scanCdcStep;
-                        mergeRD[mergeRDCnt] = 0;
+                        mergeRD[mergeRDCnt] = SUM_FAIL;
                         mergeRDCnt++;
 
                         mrkRDSt[mergeRDCnt] = difResRDST[i];
                         mrkRDEd[mergeRDCnt] = difResRDED[i];
-                        mergeRD[mergeRDCnt] = 1;
+                        mergeRD[mergeRDCnt] = SUM_PASS;
                         mergeRDCnt++;
                     }
                     if (i == difResRDST.Count - 1)
@@ -1056,7 +1056,7 @@ namespace WELRIVAN.Utilities
                         {
                             mrkRDSt[mergeRDCnt] = difResRDED[i] + scanCdcStep;
                             mrkRDEd[mergeRDCnt] = scanRdcdcMax;
-                            mergeRD[mergeRDCnt] = 0;
+                            mergeRD[mergeRDCnt] = SUM_FAIL;
                             mergeRDCnt++;
                         }
                     }
@@ -1066,7 +1066,7 @@ namespace WELRIVAN.Utilities
             {
                 mrkRDSt[mergeRDCnt] = scanRdcdcMin;
                 mrkRDEd[mergeRDCnt] = scanRdcdcMax;
-                mergeRD[mergeRDCnt] = 0;
+                mergeRD[mergeRDCnt] = SUM_FAIL;
                 mergeRDCnt++;
             }
 
@@ -1086,31 +1086,31 @@ namespace WELRIVAN.Utilities
                         {
                             mrkWRSt[mergeWRCnt] = scanWrcdcMin;
                             mrkWREd[mergeWRCnt] = difResWRST[i] - scanCdcStep;
-                            mergeWR[mergeWRCnt] = 0;
+                            mergeWR[mergeWRCnt] = SUM_FAIL;
                             mergeWRCnt++;
                         }
                         mrkWRSt[mergeWRCnt] = difResWRST[i];
                         mrkWREd[mergeWRCnt] = difResWRED[i];
-                        mergeWR[mergeWRCnt] = 1;
+                        mergeWR[mergeWRCnt] = SUM_PASS;
                         mergeWRCnt++;
                     }
                     else if (difResWRST[i] == (mrkWREd[mergeWRCnt - 1] + scanCdcStep))
                     {
                         mrkWRSt[mergeWRCnt] = difResWRST[i];
                         mrkWREd[mergeWRCnt] = difResWRED[i];
-                        mergeWR[mergeWRCnt] = 1;
+                        mergeWR[mergeWRCnt] = SUM_PASS;
                         mergeWRCnt++;
                     }
                     else
                     {
                         mrkWRSt[mergeWRCnt] = mrkWREd[mergeWRCnt - 1] + scanCdcStep;
                         mrkWREd[mergeWRCnt] = difResWRST[i] - scanCdcStep;
-                        mergeWR[mergeWRCnt] = 0;
+                        mergeWR[mergeWRCnt] = SUM_FAIL;
                         mergeWRCnt++;
 
                         mrkWRSt[mergeWRCnt] = difResWRST[i];
                         mrkWREd[mergeWRCnt] = difResWRED[i];
-                        mergeWR[mergeWRCnt] = 1;
+                        mergeWR[mergeWRCnt] = SUM_PASS;
                         mergeWRCnt++;
                     }
                     if (i == difResWRST.Count - 1)
@@ -1119,7 +1119,7 @@ namespace WELRIVAN.Utilities
                         {
                             mrkWRSt[mergeWRCnt] = difResWRED[i] + scanCdcStep;
                             mrkWREd[mergeWRCnt] = scanWrcdcMax;
-                            mergeWR[mergeWRCnt] = 0;
+                            mergeWR[mergeWRCnt] = SUM_FAIL;
                             mergeWRCnt++;
                         }
                     }
@@ -1129,7 +1129,7 @@ namespace WELRIVAN.Utilities
             {
                 mrkWRSt[mergeWRCnt] = scanWrcdcMin;
                 mrkWREd[mergeWRCnt] = scanWrcdcMax;
-                mergeWR[mergeWRCnt] = 0;
+                mergeWR[mergeWRCnt] = SUM_FAIL;
                 mergeWRCnt++;
             }
 
@@ -1203,7 +1203,7 @@ namespace WELRIVAN.Utilities
                     {
                         for (int i = 0; i < rds.Count; i++)
                         {
-                            if (1 == rds[i] && //如果是PASS状态且最小值小于于判断值，最大值大于判断值
+                            if (SUM_PASS == rds[i] && //如果是PASS状态且最小值小于于判断值，最大值大于判断值
                                 stAddrs[i] <= passThresholdMin && edAddrs[i] >= passThresholdMax)
                             {
                                 for (int j = 0; j < scanCdcStep; j++)//在pre-scan结果数组填数据
@@ -1261,7 +1261,7 @@ namespace WELRIVAN.Utilities
                     {
                         for (int i = 0; i < rds.Count; i++)
                         {
-                            if (1 == rds[i] && stAddrs[i] <= passThresholdMin && edAddrs[i] >= passThresholdMax)
+                            if (SUM_PASS == rds[i] && stAddrs[i] <= passThresholdMin && edAddrs[i] >= passThresholdMax)
                             {
                                 for (int j = 0; j < scanCdcStep; j++)
                                 {
@@ -1334,7 +1334,7 @@ namespace WELRIVAN.Utilities
                             item = "<td>0x" + Convert.ToString(resST[i], 16).ToUpper() + "-0x" + Convert.ToString(resED[i], 16).ToUpper() +
                                 "</td>";
                         }
-                        if (1 == res[i])
+                        if (SUM_PASS == res[i])
                         {
                             result = "<td bgcolor=\"green\">PASS</td>";
                         }
@@ -1386,7 +1386,7 @@ namespace WELRIVAN.Utilities
                             item = "<td>0x" + Convert.ToString(resST[i], 16).ToUpper() + "-0x" + Convert.ToString(resED[i], 16).ToUpper() +
                                 "</td>";
                         }
-                        if (1 == res[i])
+                        if (SUM_PASS == res[i])
                         {
                             result = "<td bgcolor=\"green\">PASS</td>";
                         }
@@ -1515,7 +1515,7 @@ namespace WELRIVAN.Utilities
                     }
                     if (cdc == dataArray[CUE_RDCDC, i])
                     {
-                        if (1 == summary[i])
+                        if (SUM_PASS == summary[i])
                         {
                             if (!matchcdcwr)
                                 wrBlockSt[wrBlockCnt] = dataArray[CUE_WRCDC, i];
@@ -1606,7 +1606,7 @@ namespace WELRIVAN.Utilities
                 {
                     if (unScanned)
                     {
-                        if (difBoundRes[i] == 0)
+                        if (difBoundRes[i] == SUM_FAIL)
                         {
                             unScanEd[unScanCnt] = difBoundIdx[i - 1];
                             unScanCnt++;
@@ -1615,7 +1615,7 @@ namespace WELRIVAN.Utilities
                     }
                     else
                     {
-                        if (1 == difBoundRes[i])
+                        if (SUM_PASS == difBoundRes[i])
                         {
                             unScanned = true;
                             unScanSt[unScanCnt] = difBoundIdx[i];
@@ -1624,7 +1624,7 @@ namespace WELRIVAN.Utilities
                 }
                 else
                 {
-                    if (1 == difBoundRes[i])
+                    if (SUM_PASS == difBoundRes[i])
                     {
                         unScanned = true;
                         unScanSt[unScanCnt] = difBoundIdx[i];
@@ -1705,31 +1705,31 @@ namespace WELRIVAN.Utilities
                                 {
                                     mrkRDSt[mergeRDCnt] = scanRdcdcMin;
                                     mrkRDEd[mergeRDCnt] = inRdST[i][j] - scanCdcStep;
-                                    mergeRD[mergeRDCnt] = 0;
+                                    mergeRD[mergeRDCnt] = SUM_FAIL;
                                     mergeRDCnt++;
                                 }
                                 mrkRDSt[mergeRDCnt] = inRdST[i][j];
                                 mrkRDEd[mergeRDCnt] = inRdED[i][j];
-                                mergeRD[mergeRDCnt] = 1;
+                                mergeRD[mergeRDCnt] = SUM_PASS;
                                 mergeRDCnt++;
                             }
                             else if (inRdST[i][j] == (mrkRDEd[mergeRDCnt - 1] + scanCdcStep))
                             {
                                 mrkRDSt[mergeRDCnt] = inRdST[i][j];
                                 mrkRDEd[mergeRDCnt] = inRdED[i][j];
-                                mergeRD[mergeRDCnt] = 1;
+                                mergeRD[mergeRDCnt] = SUM_PASS;
                                 mergeRDCnt++;
                             }
                             else
                             {
                                 mrkRDSt[mergeRDCnt] = mrkRDEd[mergeRDCnt - 1] + scanCdcStep;
                                 mrkRDEd[mergeRDCnt] = inRdST[i][j] - scanCdcStep;
-                                mergeRD[mergeRDCnt] = 0;
+                                mergeRD[mergeRDCnt] = SUM_FAIL;
                                 mergeRDCnt++;
 
                                 mrkRDSt[mergeRDCnt] = inRdST[i][j];
                                 mrkRDEd[mergeRDCnt] = inRdED[i][j];
-                                mergeRD[mergeRDCnt] = 1;
+                                mergeRD[mergeRDCnt] = SUM_PASS;
                                 mergeRDCnt++;
                             }
                             if (j == inRdST[i].Count - 1)
@@ -1738,7 +1738,7 @@ namespace WELRIVAN.Utilities
                                 {
                                     mrkRDSt[mergeRDCnt] = inRdED[i][j] + scanCdcStep;
                                     mrkRDEd[mergeRDCnt] = scanRdcdcMax;
-                                    mergeRD[mergeRDCnt] = 0;
+                                    mergeRD[mergeRDCnt] = SUM_FAIL;
                                     mergeRDCnt++;
                                 }
                             }
@@ -1748,7 +1748,7 @@ namespace WELRIVAN.Utilities
                     {
                         mrkRDSt[mergeRDCnt] = scanRdcdcMin;
                         mrkRDEd[mergeRDCnt] = scanRdcdcMax;
-                        mergeRD[mergeRDCnt] = 0;
+                        mergeRD[mergeRDCnt] = SUM_FAIL;
                         mergeRDCnt++;
                     }
 
@@ -1769,31 +1769,31 @@ namespace WELRIVAN.Utilities
                                 {
                                     mrkWRSt[mergeWRCnt] = scanWrcdcMin;
                                     mrkWREd[mergeWRCnt] = inWrST[i][j] - scanCdcStep;
-                                    mergeWR[mergeWRCnt] = 0;
+                                    mergeWR[mergeWRCnt] = SUM_FAIL;
                                     mergeWRCnt++;
                                 }
                                 mrkWRSt[mergeWRCnt] = inWrST[i][j];
                                 mrkWREd[mergeWRCnt] = inWrED[i][j];
-                                mergeWR[mergeWRCnt] = 1;
+                                mergeWR[mergeWRCnt] = SUM_PASS;
                                 mergeWRCnt++;
                             }
                             else if (inWrST[i][j] == (mrkWREd[mergeWRCnt - 1] + scanCdcStep))
                             {
                                 mrkWRSt[mergeWRCnt] = inWrST[i][j];
                                 mrkWREd[mergeWRCnt] = inWrED[i][j];
-                                mergeWR[mergeWRCnt] = 1;
+                                mergeWR[mergeWRCnt] = SUM_PASS;
                                 mergeWRCnt++;
                             }
                             else
                             {
                                 mrkWRSt[mergeWRCnt] = mrkWREd[mergeWRCnt - 1] + scanCdcStep;
                                 mrkWREd[mergeWRCnt] = inWrST[i][j] - scanCdcStep;
-                                mergeWR[mergeWRCnt] = 0;
+                                mergeWR[mergeWRCnt] = SUM_FAIL;
                                 mergeWRCnt++;
 
                                 mrkWRSt[mergeWRCnt] = inWrST[i][j];
                                 mrkWREd[mergeWRCnt] = inWrED[i][j];
-                                mergeWR[mergeWRCnt] = 1;
+                                mergeWR[mergeWRCnt] = SUM_PASS;
                                 mergeWRCnt++;
                             }
                             if (j == inWrST[i].Count - 1)
@@ -1802,7 +1802,7 @@ namespace WELRIVAN.Utilities
                                 {
                                     mrkWRSt[mergeWRCnt] = inWrED[i][j] + scanCdcStep;
                                     mrkWREd[mergeWRCnt] = scanWrcdcMax;
-                                    mergeWR[mergeWRCnt] = 0;
+                                    mergeWR[mergeWRCnt] = SUM_FAIL;
                                     mergeWRCnt++;
                                 }
                             }
@@ -1812,7 +1812,7 @@ namespace WELRIVAN.Utilities
                     {
                         mrkWRSt[mergeWRCnt] = scanWrcdcMin;
                         mrkWREd[mergeWRCnt] = scanWrcdcMax;
-                        mergeWR[mergeWRCnt] = 0;
+                        mergeWR[mergeWRCnt] = SUM_FAIL;
                         mergeWRCnt++;
                     }
 
@@ -1836,7 +1836,7 @@ namespace WELRIVAN.Utilities
                             {
                                 item = "<td>0x" + Convert.ToString(mrkRDSt[j], 16) + "-0x" + Convert.ToString(mrkRDEd[j], 16) + "</td>";
                             }
-                            if (1 == mergeRD[j])
+                            if (SUM_PASS == mergeRD[j])
                             {
                                 result = "<td bgcolor=\"green\">PASS</td>";
                             }
@@ -1889,7 +1889,7 @@ namespace WELRIVAN.Utilities
                             {
                                 item = "<td>0x" + Convert.ToString(mrkWRSt[j], 16) + "-0x" + Convert.ToString(mrkWREd[j], 16) + "</td>";
                             }
-                            if (1 == mergeWR[j])
+                            if (SUM_PASS == mergeWR[j])
                             {
                                 result = "<td bgcolor=\"green\">PASS</td>";
                             }
